@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIscoreAndPick : MonoBehaviour
+{
+    public AudioSource Vicesigaw;
+}

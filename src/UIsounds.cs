@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIsounds : MonoBehaviour
+{
+    public AudioSource playerdie, gameSound, bulletSound1, bulletSound2, machineGun, Throw, WeaponGetsound;
+}
