@@ -34,7 +34,7 @@ public class weaponpickup : MonoBehaviour
     }
 
     void OnTriggerEnter2D(Collider2D other){
-        if(other.tag=="Player"){
+        if(other.tag=="Player" && GetComponent<SpriteRenderer>().sprite != null){
             other.transform.Find("weaponSlot").GetComponent<weaponManager>().updateWeapon(weaponHere);
             caught = true;
             us.WeaponGetsound.Play();

@@ -76,6 +76,10 @@ public class Tests
 		Assert.Equal(wp.weaponHere.GetComponent<weapon>().sprite, slot.GetComponent<SpriteRenderer>().sprite);
 		Assert.Null(sr.sprite);
 		Assert.True(us.WeaponGetsound.isPlaying);
+		us.WeaponGetsound.Stop();
+		wm.updateWeapon(weapons[1]);
+		pickup.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+		Assert.False(us.WeaponGetsound.isPlaying || wm.activeWeapon != weapons[1]);
 		Frame(wp.timerforchangeweapon);
 		Assert.NotNull(sr.sprite);
 	}
