@@ -42,11 +42,11 @@ public class playerController : MonoBehaviour
     	}
     	else{
     		position.x += Input.GetAxis("Horizontal") * playerspeed * Time.deltaTime;
-             position.x = Mathf.Clamp(position.x, -7.15f, 7.15f);
+             position.x = Mathf.Clamp(position.x, -maxPos, maxPos);
              transform.position = position;
     	}	
          position = transform.position;
-         position.x = Mathf.Clamp(position.x, -7.15f, 7.15f);
+         position.x = Mathf.Clamp(position.x, -maxPos, maxPos);
          transform.position = position;
     }
 
