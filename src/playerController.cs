@@ -7,7 +7,7 @@ public class playerController : MonoBehaviour
     public float playerspeed;
     Vector3 position;
     Rigidbody2D rb;
-    bool currentPlatformAndriod;
+    bool currentPlatformAndroid;
     public GameObject panel;
     bool gameover;
     public float maxPos = 7.15f; 
@@ -15,14 +15,14 @@ public class playerController : MonoBehaviour
 
     void Awake() {
     	rb = GetComponent<Rigidbody2D>();
-    	currentPlatformAndriod = true;
+    	currentPlatformAndroid = true;
     }
 
     // Start is called before the first frame update
     void Start()
     {	
 
-    	if(currentPlatformAndriod){
+    	if(currentPlatformAndroid){
     		Debug.Log("Android");
     	}
     	else{
@@ -37,7 +37,7 @@ public class playerController : MonoBehaviour
 
     // Update is called once per frame
     void Update()
-    {	if(currentPlatformAndriod){
+    {	if(currentPlatformAndroid){
     		
     	}
     	else{
