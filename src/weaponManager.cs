@@ -37,7 +37,7 @@ public class weaponManager : MonoBehaviour
     void Update()
     {	
            if(Input.GetKeyDown(KeyCode.Q) && Time.time >= timestamp){
-           		GameObject bullet = Instantiate(wpn.projectile,transform.position + activeWeapon.transform.GetChild(0).localPosition,Quaternion.identity) as GameObject;
+           		GameObject bullet = Instantiate(wpn.projectile,transform.position + activeWeapon.transform.GetChild(0).localPosition,Quaternion.identity);
                if(wpn.projectileModes == weapon.Modes.Straight){
                   timeBetweenShots = .1f;
                	 bullet.GetComponent<Rigidbody2D>().velocity = Vector2.right * wpn.projectileSpeed;
@@ -75,7 +75,7 @@ public class weaponManager : MonoBehaviour
     public void shoot(){
            
            if(Time.time >= timestamp){
-           		GameObject bullet = Instantiate(wpn.projectile,transform.position + activeWeapon.transform.GetChild(0).localPosition,Quaternion.identity) as GameObject;
+           		GameObject bullet = Instantiate(wpn.projectile,transform.position + activeWeapon.transform.GetChild(0).localPosition,Quaternion.identity);
                if(wpn.projectileModes == weapon.Modes.Straight){
                  timeBetweenShots = .3333f;
                	 bullet.GetComponent<Rigidbody2D>().velocity = Vector2.right * wpn.projectileSpeed;
