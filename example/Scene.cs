@@ -52,7 +52,7 @@ public class Scene
 		enemy.AddComponent<vWalk>().Speed = 1;
 		background = new GameObject("background");
 		background.AddComponent<Renderer>();
-		background.AddComponent<srollscirpt>().speed = 0.5f;
+		background.AddComponent<scrollScript>().speed = 0.5f;
 		foreach (string m in new[] { "Awake", "Start" })
 			foreach (GameObject g in Object.FindObjectsOfType<GameObject>()) g.SendMessage(m);
 	}

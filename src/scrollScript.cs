@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class srollscirpt : MonoBehaviour
+public class scrollScript : MonoBehaviour
 {
     // Start is called before the first frame update
     public float speed;
